@@ -27,6 +27,15 @@ namespace ExpertView
         public static string DBPath { get; set; }
         public static string StaticDataPath { get; set; }
 
+        /// <summary>
+        /// The data root: the archive is its Data folder, and both DBPath and ViewUtils.DBPath end
+        /// with the separator.
+        /// </summary>
+        public static string Addr
+        {
+            set { DBPath = ViewUtils.DBPath = value + "\\Data\\"; }
+        }
+
         public event Action<ViewSample> GraphSettingsChangedEvent;
 
         private bool FirstRun;
@@ -856,7 +865,7 @@ namespace ExpertView
                 }
                 // The running frequency is always searched on the acceleration spectrum, whichever
                 // signal is shown.
-                logHarm1 = MathLib.findHarmonicF(ref SampleData.channels[i].sp, SamplingFreq, 1, Passport.F / 60.0, Passport.RF, Passport.CF);
+                logHarm1 = MathLib.findHarmonicF(ref SampleData.channels[i].sp, 1, SamplingFreq, Passport.F / 60.0, Passport.RF, Passport.CF);
                 double rms;
                 switch (comboBoxMode.SelectedIndex)
                 {
@@ -1314,7 +1323,7 @@ namespace ExpertView
             {
                 chIdx = (int)pane.Tag;
                 // Channels without a pane keep 0.
-                foForEachPane[chIdx] = MathLib.findHarmonicF(ref SampleData.channels[chIdx].sp, SamplingFreq, 1, Passport.F / 60.0, Passport.RF, Passport.CF);
+                foForEachPane[chIdx] = MathLib.findHarmonicF(ref SampleData.channels[chIdx].sp, 1, SamplingFreq, Passport.F / 60.0, Passport.RF, Passport.CF);
             }
             return foForEachPane;
         }
@@ -2067,7 +2076,7 @@ namespace ExpertView
                     int type = (int)pane.Tag;
                     try
                     {
-                        freqs[0] = MathLib.findHarmonicF(ref SampleData.channels[type].sp, SamplingFreq, 1, Passport.F / 60.0, Passport.RF, Passport.CF);
+                        freqs[0] = MathLib.findHarmonicF(ref SampleData.channels[type].sp, 1, SamplingFreq, Passport.F / 60.0, Passport.RF, Passport.CF);
                     }
                     catch { }
                     Bearing bear = null;

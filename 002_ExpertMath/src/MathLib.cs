@@ -156,7 +156,7 @@ namespace ExpertMath
             }
         }
 
-        public void hilbert(ref double[] s, ref double[] a)
+        public static void hilbert(ref double[] s, ref double[] a)
         {
             AP.Complex[] temp = null;
             alglib.fft.fftr1d(ref a, a.Length, ref temp);
@@ -188,7 +188,7 @@ namespace ExpertMath
             }
         }
 
-        public void fft(ref double[] amp, ref double[] accel, ref double[] phase, bool log)
+        public static void fft(ref double[] amp, ref double[] accel, ref double[] phase, bool log)
         {
             AP.Complex[] spectrum = null;
             alglib.fft.fftr1d(ref accel, accel.Length, ref spectrum);
@@ -359,11 +359,11 @@ namespace ExpertMath
                         this.psp[index] = new double[half];
                         this.pphase[index] = new double[half];
                         this.pfilter[index] = new double[half];
-                        this.fft(ref this.sp[index], ref accel[index], ref this.phase[index], false);
+                        fft(ref this.sp[index], ref accel[index], ref this.phase[index], false);
                         this.integral(ref this.saccel[index], ref accel[index], 1.0);
-                        this.fft(ref this.ssp[index], ref this.saccel[index], ref this.sphase[index], false);
+                        fft(ref this.ssp[index], ref this.saccel[index], ref this.sphase[index], false);
                         this.integral(ref this.paccel[index], ref this.saccel[index], 1.0);
-                        this.fft(ref this.psp[index], ref this.paccel[index], ref this.pphase[index], false);
+                        fft(ref this.psp[index], ref this.paccel[index], ref this.pphase[index], false);
                         index++;
                     }
                     System.GC.Collect();
@@ -378,6 +378,60 @@ namespace ExpertMath
         public bool makeCalc(string file, string path)
         {
             return this.makeSample(ref this.sample, ref this.accel, ref this.param, file, out this.names, path);
+        }
+
+        /// <summary>
+        /// The channels that makeSample computes from a sample file; the unit's passport.xml beside
+        /// it is read as makeSample reads it. Throws when the file can't be read.
+        /// </summary>
+        public static CalculatedSampleData LoadSample(string path)
+        {
+            MathLib lib = new MathLib();
+            List<string> names;
+            if (!lib.makeSample(ref lib.sample, ref lib.accel, ref lib.param, path, out names, Path.Combine(Path.GetDirectoryName(path), "passport.xml")))
+            {
+                throw new IOException(path);
+            }
+            CalculatedSampleData data = new CalculatedSampleData();
+            data.channels = new CalculatedSampleChannel[lib.param.Length];
+            for (int i = 0; i < lib.param.Length; i++)
+            {
+                CalculatedSampleChannel channel = new CalculatedSampleChannel();
+                channel.point = lib.sample.channel[lib.param[i].bear - 1].name;
+                channel.direction = (Direction) lib.param[i].pos;
+                channel.freq = (int) lib.param[i].freq;
+                channel.accel = lib.accel[i];
+                channel.saccel = lib.saccel[i];
+                channel.paccel = lib.paccel[i];
+                channel.sp = lib.sp[i];
+                channel.ssp = lib.ssp[i];
+                channel.psp = lib.psp[i];
+                channel.phase = lib.phase[i];
+                channel.sphase = lib.sphase[i];
+                channel.pphase = lib.pphase[i];
+                data.channels[i] = channel;
+            }
+            return data;
+        }
+
+        /// <summary>
+        /// The channel list shows the short name ("вертикальный"); titles show the full one.
+        /// FROM_PDP (no direction chosen) gives "".
+        /// </summary>
+        public static string DirectionToString(Direction direction, bool full)
+        {
+            string[] names = full
+                ? new string[] { "", "вертикальное направление", "горизонтальное направление", "осевое направление" }
+                : new string[] { "", "вертикальный", "горизонтальный", "осевой" };
+            return names[(int) direction];
+        }
+
+        public static double getFreq(List<BearingParam> bp, Passport passport, string harm_type, int bear_num, int unit_num, double FO, ref double percent, ref bool need_filtered)
+        {
+            MathLib lib = new MathLib();
+            lib.bp = bp;
+            lib.passport = passport;
+            return lib.getFreq(harm_type, bear_num, unit_num, FO, out percent, out need_filtered);
         }
 
         private double findHarmonicMax(ref double[] accel)
@@ -418,7 +472,7 @@ namespace ExpertMath
             return max;
         }
 
-        public double findHarmonicF(ref double[] accel, double harm_num, double adc_freq, double freq, double percent, double present)
+        public static double findHarmonicF(ref double[] accel, double harm_num, double adc_freq, double freq, double percent, double present)
         {
             double step = adc_freq / ((double) (accel.Length * 2));
             int from = (int) (((freq * harm_num) - percent) / step);
@@ -520,7 +574,7 @@ namespace ExpertMath
             return ((sum4 / (((double) accel.Length) * Math.Pow(deviation, 4.0))) - 3.0);
         }
 
-        public double findRMSPeriod(ref double[] accel, double freq, double f_start, double f_stop)
+        public static double findRMSPeriod(ref double[] accel, double freq, double f_start, double f_stop)
         {
             double step = freq / ((double) (accel.Length * 2));
             int from = (int) (f_start / step);
@@ -539,7 +593,7 @@ namespace ExpertMath
             return Math.Sqrt(sum / ((double) (to - from)));
         }
 
-        public void bpf(ref double[] y, ref double[] x, double freq, double f_start, double f_stop, int numTaps)
+        public static void bpf(ref double[] y, ref double[] x, double freq, double f_start, double f_stop, int numTaps)
         {
             double[] taps = new double[numTaps];
             double nyquist = freq / 2.0;
@@ -602,7 +656,7 @@ namespace ExpertMath
             }
         }
 
-        public void powerPeriods(ref double[] periods, ref double[] accel, double adc_freq, double period)
+        public static void powerPeriods(ref double[] periods, ref double[] accel, double adc_freq, double period)
         {
             double upper = 22.0;
             double step = adc_freq / ((double) (accel.Length * 2));
@@ -719,9 +773,9 @@ namespace ExpertMath
                 double[] filtered = new double[accel.Length];
                 double[] spectrum = new double[accel.Length / 2];
                 double[] phases = new double[accel.Length / 2];
-                this.bpf(ref filtered, ref accel, adc_freq, start, end, 1000);
-                this.fft(ref spectrum, ref filtered, ref phases, false);
-                double rms = this.findRMSPeriod(ref spectrum, adc_freq, start, end) * 2.0;
+                bpf(ref filtered, ref accel, adc_freq, start, end, 1000);
+                fft(ref spectrum, ref filtered, ref phases, false);
+                double rms = findRMSPeriod(ref spectrum, adc_freq, start, end) * 2.0;
                 double amplitude = this.findHarmonicA(ref spectrum, harm_num, adc_freq, freq, percent, this.passport.CF);
                 double ratio = (1.0 - Math.Abs((double) ((amplitude - rms) / (amplitude + rms)))) * 100.0;
                 if (ratio > 100.0)
@@ -736,7 +790,7 @@ namespace ExpertMath
             }
             if ((trans_type.ToUpper() == "F") || (trans_type.ToUpper() == "Ч"))
             {
-                return this.findHarmonicF(ref accel, harm_num, adc_freq, freq, percent, this.passport.CF);
+                return findHarmonicF(ref accel, harm_num, adc_freq, freq, percent, this.passport.CF);
             }
             if ((trans_type.ToUpper() == "P") || (trans_type.ToUpper() == "Ф"))
             {
@@ -1025,19 +1079,19 @@ namespace ExpertMath
                         switch ((int) this.add_harm_num)
                         {
                             case 5:
-                                this.bpf(ref band, ref accel, this.param[index].freq, 4471.0, 5634.0, 1000);
+                                bpf(ref band, ref accel, this.param[index].freq, 4471.0, 5634.0, 1000);
                                 break;
 
                             case 6:
-                                this.bpf(ref band, ref accel, this.param[index].freq, 5633.0, 7098.0, 1000);
+                                bpf(ref band, ref accel, this.param[index].freq, 5633.0, 7098.0, 1000);
                                 break;
 
                             default:
-                                this.bpf(ref band, ref accel, this.param[index].freq, 7096.0, 8941.0, 1000);
+                                bpf(ref band, ref accel, this.param[index].freq, 7096.0, 8941.0, 1000);
                                 break;
                         }
-                        this.hilbert(ref amp, ref band);
-                        this.fft(ref filter, ref amp, ref band, false);
+                        hilbert(ref amp, ref band);
+                        fft(ref filter, ref amp, ref band, false);
                     }
                     adcFreq = this.param[index].freq;
                     break;
@@ -1052,7 +1106,7 @@ namespace ExpertMath
             {
                 return this.findRMS(ref accel);
             }
-            double FO = this.findHarmonicF(ref sp, 1.0, adcFreq, (((double) this.passport.F) / 60.0), this.passport.RF, this.passport.CF);
+            double FO = findHarmonicF(ref sp, 1.0, adcFreq, (((double) this.passport.F) / 60.0), this.passport.RF, this.passport.CF);
             bool need_filtered = false;
             bool add_filtered = false;
             double percent = 0.0;
@@ -1102,6 +1156,35 @@ namespace ExpertMath
         {
             public double F;
             public List<MathLib.Channel> channel;
+        }
+
+        public enum Direction
+        {
+            FROM_PDP,
+            VERTICAL,
+            HORIZONTAL,
+            AXIAL
+        }
+
+        public class CalculatedSampleData
+        {
+            public CalculatedSampleChannel[] channels;
+        }
+
+        public class CalculatedSampleChannel
+        {
+            public string point;
+            public Direction direction;
+            public int freq;
+            public double[] accel;
+            public double[] saccel;
+            public double[] paccel;
+            public double[] sp;
+            public double[] ssp;
+            public double[] psp;
+            public double[] phase;
+            public double[] sphase;
+            public double[] pphase;
         }
 
         public struct ChannelParam
@@ -1189,6 +1272,8 @@ namespace ExpertMath
         public List<Bearing> bearing;
         public List<Units> units;
         public int ChNum = 0x40;
+        public int RMS_F_From;
+        public int RMS_F_To;
 
         public Passport()
         {
