@@ -2341,6 +2341,9 @@ namespace ExpertView
             comboBoxSignal.SelectedIndexChanged -= comboBoxSignal_SelectedIndexChanged;
             comboBoxUnit.SelectedIndexChanged -= comboBoxUnit_SelectedIndexChanged;
             comboBoxDetector.SelectedIndexChanged -= comboBoxDetector_SelectedIndexChanged;
+            // The mode change refills the From list, which would redraw before the detector is set.
+            comboBoxPeriod.SelectedIndexChanged -= comboBoxPeriod_SelectedIndexChanged;
+            comboBoxFrom.SelectedIndexChanged -= comboBoxFrom_SelectedIndexChanged;
 
             if (TrendFlag) comboBoxMode.SelectedIndex = (Trend_SpectrumFlag ? 1 : 0); else comboBoxMode.SelectedIndex = gs.Mode; // 3 - Power spectrum, для тренда спектра по трём осям не определён
             UpdateVars_OnComboBoxModeChanged();
@@ -2360,9 +2363,6 @@ namespace ExpertView
             comboBoxDetector.SelectedIndexChanged += comboBoxDetector_SelectedIndexChanged;
 
 
-
-            comboBoxPeriod.SelectedIndexChanged -= comboBoxPeriod_SelectedIndexChanged;
-            comboBoxFrom.SelectedIndexChanged -= comboBoxFrom_SelectedIndexChanged;
 
             // The From list depends on Period and the sampling rate, so it is rebuilt before
             // gs.From selects from it. To is then derived from From.
