@@ -37,6 +37,7 @@ namespace ExpertView
         public InputBox(InputBoxParams inputBoxParams)
         {
             Params = inputBoxParams;
+            Text = Properties.Resources.ГруппаВыборок;
             Width = 420;
             Height = 420;
             StartPosition = FormStartPosition.CenterParent;

@@ -1,80 +1,83 @@
 using System.Drawing;
-using System.Threading;
+using System.Diagnostics;
 using System.Windows.Forms;
 
 namespace ExpertView
 {
     /// <summary>
-    /// Shows a small window with the current Log line on a UI thread of its own while the caller's
-    /// thread works. A worker made with a delay shows its window only when the work outlasts it.
+    /// Shows a small window with the current Log line while the caller's thread works; each new
+    /// Log line is painted at once. A worker made with a delay shows its window only when the
+    /// work outlasts it. The window stays on the caller's thread: Mono's X11 driver is not safe
+    /// for a second message loop while the first one draws.
     /// </summary>
     public class ProgressShowWorker
     {
         private readonly int DelayMs;
-        private readonly ManualResetEvent Cancelled = new ManualResetEvent(false);
-        private Thread UiThread;
+        private readonly Stopwatch Running = new Stopwatch();
+        private Rectangle ParentBounds;
+        private Form Window;
+        private Label LabelLog;
+        private string log = "";
 
-        public string Log { get; set; }
+        public string Log
+        {
+            get { return log; }
+            set
+            {
+                log = value;
+                if (IsBusy) ShowWindow();
+            }
+        }
 
         public bool IsBusy
         {
-            get { return UiThread != null; }
+            get { return Running.IsRunning; }
         }
 
         public ProgressShowWorker(int delayMs = 0)
         {
             DelayMs = delayMs;
-            Log = "";
         }
 
         public virtual void RunAsync(Form parentForm)
         {
             if (IsBusy) return;
-            Rectangle parentBounds = parentForm != null ? parentForm.Bounds : Screen.PrimaryScreen.WorkingArea;
-            Cancelled.Reset();
-            UiThread = new Thread(() => ShowWindow(parentBounds));
-            UiThread.SetApartmentState(ApartmentState.STA);
-            UiThread.IsBackground = true;
-            UiThread.Start();
+            ParentBounds = parentForm != null ? parentForm.Bounds : Screen.PrimaryScreen.WorkingArea;
+            Running.Restart();
+            ShowWindow();
         }
 
         /// <summary>
-        /// Closes the window and waits for its thread to end. The window lives on its own thread,
-        /// so the call is always cross-thread and crossThread changes nothing.
+        /// Closes the window. It lives on the caller's thread, so crossThread changes nothing.
         /// </summary>
         public virtual void Cancel_AndWaitSync(bool crossThread)
         {
-            if (!IsBusy) return;
-            Cancelled.Set();
-            UiThread.Join();
-            UiThread = null;
+            Running.Reset();
+            if (Window == null) return;
+            Window.Dispose();
+            Window = null;
         }
 
-        private void ShowWindow(Rectangle parentBounds)
+        private void ShowWindow()
         {
-            if (Cancelled.WaitOne(DelayMs)) return;
-            using (Form window = new Form())
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
+            if (Running.ElapsedMilliseconds < DelayMs) return;
+            if (Window == null)
             {
-                Label label = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter, Text = Log };
-                window.Controls.Add(label);
-                window.Text = Properties.Resources.ИдетЗагрузка;
-                window.FormBorderStyle = FormBorderStyle.FixedToolWindow;
-                window.ControlBox = false;
-                window.ShowInTaskbar = false;
-                window.TopMost = true;
-                window.StartPosition = FormStartPosition.Manual;
-                window.Size = new Size(320, 90);
-                window.Location = new Point(parentBounds.X + (parentBounds.Width - window.Width) / 2, parentBounds.Y + (parentBounds.Height - window.Height) / 2);
-                timer.Interval = 100;
-                timer.Tick += (s, e) =>
-                {
-                    label.Text = Log;
-                    if (Cancelled.WaitOne(0)) window.Close();
-                };
-                timer.Start();
-                Application.Run(window);
+                Window = new Form();
+                LabelLog = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter };
+                Window.Controls.Add(LabelLog);
+                Window.Text = Properties.Resources.ИдетЗагрузка;
+                Window.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+                Window.ControlBox = false;
+                Window.ShowInTaskbar = false;
+                Window.TopMost = true;
+                Window.StartPosition = FormStartPosition.Manual;
+                Window.Size = new Size(320, 90);
+                Window.Location = new Point(ParentBounds.X + (ParentBounds.Width - Window.Width) / 2, ParentBounds.Y + (ParentBounds.Height - Window.Height) / 2);
+                Window.Show();
             }
+            LabelLog.Text = log;
+            Window.Refresh();
         }
     }
 
