@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ExpertStarter;
+using ExpertView;
+using Xunit;
+using ZedGraph;
+
+namespace ExpertTests
+{
+    /// <summary>
+    /// The main window as Program.cs opens it, on a data root with one unit of two samples.
+    /// </summary>
+    public class StarterTests : IDisposable
+    {
+        private readonly Form1 form;
+
+        public StarterTests()
+        {
+            string root = TestData.NewRoot();
+            TestData.NewUnit(root, "unit", new DateTime(2026, 1, 2, 3, 4, 5), new DateTime(2026, 2, 3, 4, 5, 6));
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Form1).Assembly.Location), "rules.txt"), Path.Combine(root, "rules.txt"));
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Form1).Assembly.Location), "bearings.xml"), Path.Combine(root, "bearings.xml"));
+            // What Program.Main does with the first line of Settings.dat.
+            typeof(Form1).Assembly.GetType("ExpertStarter.Globe").GetField("Address").SetValue(null, root);
+            ViewSample.Addr = root;
+            ExpertSystem.Utils.Addr = root;
+            form = new Form1();
+            form.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            form.Close();
+        }
+
+        private T Field<T>(string name)
+        {
+            return (T)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        private void Command(string text)
+        {
+            Field<MenuStrip>("menu").Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
+            Application.DoEvents();
+        }
+
+        private TreeNode UnitNode()
+        {
+            return Field<TreeView>("treeArchive").Nodes.Cast<TreeNode>().Single();
+        }
+
+        private ViewSample OnlyView()
+        {
+            TabPage page = Field<TabControlEx>("tabViews").TabPages.Cast<TabPage>().Single();
+            return page.Controls.OfType<ViewSample>().Single();
+        }
+
+        private static GraphPane Pane(ViewSample view)
+        {
+            ZedGraphControl zg = (ZedGraphControl)typeof(ViewSample).GetField("zg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+            return zg.MasterPane.PaneList.Single();
+        }
+
+        [Fact]
+        public void Archive_ListsTheUnitAndItsSamplesByDate()
+        {
+            Assert.Equal("unit", UnitNode().Text);
+            Assert.Equal(new[] { "Выборка от 02.01.2026 03:04:05", "Выборка от 03.02.2026 04:05:06" }, UnitNode().Nodes.Cast<TreeNode>().Select(n => n.Text));
+        }
+
+        [Fact]
+        public void OpeningASample_AddsATabWithADrawnView()
+        {
+            Field<TreeView>("treeArchive").SelectedNode = UnitNode().Nodes[0];
+            Command("Просмотр");
+
+            ViewSample view = OnlyView();
+            Assert.False(view.TrendFlag);
+            Assert.Equal(25000, Pane(view).CurveList.Single().Points.Count);
+        }
+
+        [Fact]
+        public void SignalTrend_OverTwoSamples_AddsATrendTab()
+        {
+            Field<TreeView>("treeArchive").SelectedNode = UnitNode();
+            EventHandler answer = null;
+            answer = (s, e) =>
+            {
+                InputBox inputBox = Application.OpenForms.OfType<InputBox>().FirstOrDefault(f => f.Visible);
+                if (inputBox == null) return;
+                Application.Idle -= answer;
+                inputBox.ListNames.SetItemChecked(0, true);
+                inputBox.ListNames.SetItemChecked(1, true);
+                inputBox.DialogResult = DialogResult.OK;
+            };
+            Application.Idle += answer;
+            Command("Тренд сигналов");
+
+            ViewSample view = OnlyView();
+            Assert.True(view.TrendFlag);
+            Assert.Equal(2, Pane(view).CurveList.Count);
+        }
+
+        [Fact]
+        public void Diagnosis_ShowsTheShippedRulesFindingsForASample()
+        {
+            Field<TreeView>("treeArchive").SelectedNode = UnitNode().Nodes[0];
+            Command("Диагностика");
+
+            string[] findings = Field<TextBox>("textBoxFindings").Lines;
+            Assert.Equal("Выборка от 02.01.2026 03:04:05 (unit)", findings[0]);
+            Assert.Contains(findings, l => l.StartsWith("Подшипник 1: ") && l.Contains("СКЗ виброскорости"));
+            Assert.Contains("Оборотная частота 50 Гц: амплитуда виброускорения 9.998 м/с2", findings);
+            Assert.Contains("Подшипник 1: возможен дисбаланс ротора", findings);
+        }
+    }
+}
