@@ -102,6 +102,16 @@ namespace ExpertTests
         }
 
         [Fact]
+        public void LoadSamples_FailsWithThePassportMessage_WhenTheUnitHasNoPassport()
+        {
+            string[] files;
+            string root = NewArchive(out files);
+            File.Delete(Path.Combine(root, "Data", "unit", "passport.xml"));
+            Exception ex = Assert.ThrowsAny<Exception>(() => ViewUtils.LoadSamples_UsingProgressWorker_WithExceptions(SinglePrototype(files[0]), null));
+            Assert.Equal(Localization.Resources.ОшибкаЗагрузкиПаспорта, ex.Message);
+        }
+
+        [Fact]
         public void View_DrawsAPaneWithACurveForEachTickedChannel_InEveryMode()
         {
             string[] files;

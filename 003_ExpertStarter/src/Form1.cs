@@ -30,8 +30,9 @@ namespace ExpertStarter
         public Form1()
         {
             Text = "ТИК-Эксперт";
-            Width = 1280;
-            Height = 900;
+            Width = 1200;
+            Height = 860;
+            WindowState = FormWindowState.Maximized;
 
             menu.Items.Add("Просмотр", null, (s, e) => OpenSample());
             menu.Items.Add("Тренд сигналов", null, (s, e) => OpenGroup(false, false));
@@ -192,8 +193,10 @@ namespace ExpertStarter
             ViewSample view = new ViewSample { Dock = DockStyle.Fill };
             view.GraphSettingsChangedEvent += v => viewData.LastChangedGraphSettings = v.GetGraphSettings();
             TabPage page = new TabPage(title) { Tag = viewData };
-            page.Controls.Add(view);
+            // The page goes into the tab control first: under Mono a view added before keeps its
+            // "Данные" button hidden behind the graph.
             tabViews.TabPages.Add(page);
+            page.Controls.Add(view);
             tabViews.SelectedTab = page;
             view.View(data, prototype.ProgressShowWorker, settings);
             view.InitOnShown();
