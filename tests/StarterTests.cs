@@ -39,7 +39,7 @@ namespace ExpertTests
 
         private T Field<T>(string name)
         {
-            return (T)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return TestData.Field<T>(form, name);
         }
 
         private void Command(string text)
@@ -61,8 +61,7 @@ namespace ExpertTests
 
         private static GraphPane Pane(ViewSample view)
         {
-            ZedGraphControl zg = (ZedGraphControl)typeof(ViewSample).GetField("zg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
-            return zg.MasterPane.PaneList.Single();
+            return TestData.Field<ZedGraphControl>(view, "zg").MasterPane.PaneList.Single();
         }
 
         [Fact]

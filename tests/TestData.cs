@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using ExpertMath;
 using Xunit;
 
@@ -59,6 +60,14 @@ namespace ExpertTests
                 CommonUtils.saveSample(NewSample(50, (short)(3000 + 1000 * i)), files[i]);
             }
             return files;
+        }
+
+        /// <summary>
+        /// A private field of a form or control, as the tests reach its parts.
+        /// </summary>
+        public static T Field<T>(object obj, string name)
+        {
+            return (T)obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
         }
     }
 }

@@ -59,11 +59,6 @@ namespace ExpertTests
             return view;
         }
 
-        private static T Field<T>(object obj, string name)
-        {
-            return (T)obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
-        }
-
         private static void Call(object obj, string name, params object[] args)
         {
             obj.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obj, args);
@@ -120,7 +115,7 @@ namespace ExpertTests
             {
                 Form form;
                 ViewSample view = Show(SinglePrototype(files[0]), Settings(mode, 0, 1), out form);
-                ZedGraphControl zg = Field<ZedGraphControl>(view, "zg");
+                ZedGraphControl zg = TestData.Field<ZedGraphControl>(view, "zg");
                 Assert.Equal(2, zg.MasterPane.PaneList.Count);
                 Assert.All(zg.MasterPane.PaneList, p => Assert.True(p.CurveList.Count == 1 && p.CurveList[0].Points.Count > 1, "mode " + mode));
                 form.Close();
@@ -134,7 +129,7 @@ namespace ExpertTests
             string root = NewArchive(out files);
             Form form;
             ViewSample view = Show(SinglePrototype(files[0]), Settings(5, 0), out form);
-            ZedGraphControl zg = Field<ZedGraphControl>(view, "zg");
+            ZedGraphControl zg = TestData.Field<ZedGraphControl>(view, "zg");
             GraphPane pane = zg.MasterPane.PaneList[0];
             Assert.Equal(27 * 2, view.StandartSpectrum[0].Count);
             Assert.Contains(pane.GraphObjList, o => o is LineObj);
@@ -158,7 +153,7 @@ namespace ExpertTests
             settings.SelectedGraphScale = null;
             Form form;
             ViewSample view = Show(SinglePrototype(files[0]), settings, out form);
-            GraphPane pane = Field<ZedGraphControl>(view, "zg").MasterPane.PaneList[0];
+            GraphPane pane = TestData.Field<ZedGraphControl>(view, "zg").MasterPane.PaneList[0];
             // A 0..1000 Hz view of a 50 Hz step spans 20 steps: markers at 50, 100, ... 1000.
             List<double> markers = pane.GraphObjList.OfType<LineObj>().Where(l => l.Line.Style == System.Drawing.Drawing2D.DashStyle.Dash).Select(l => l.Location.X).ToList();
             Assert.Equal(Enumerable.Range(1, 20).Select(i => 50.0 * i), markers);
@@ -172,15 +167,15 @@ namespace ExpertTests
             NewArchive(out files);
             Form form;
             ViewSample view = Show(SinglePrototype(files[0]), Settings(1, 1), out form);
-            Field<NumericUpDown>(view, "numericUpDownHarmonics").Value = 120;
+            TestData.Field<NumericUpDown>(view, "numericUpDownHarmonics").Value = 120;
             Call(view, "buttonAddHarmonics_Click", null, EventArgs.Empty);
             ViewSampleSettings saved = view.GetGraphSettings();
             form.Close();
 
             ViewSample restored = Show(SinglePrototype(files[0]), saved, out form);
-            Assert.Equal(1, Field<ComboBox>(restored, "comboBoxMode").SelectedIndex);
-            Assert.Equal(new[] { 1 }, Field<ListView>(restored, "listViewChannels").CheckedIndices.Cast<int>());
-            ListView harm = Field<ListView>(restored, "listViewHarm");
+            Assert.Equal(1, TestData.Field<ComboBox>(restored, "comboBoxMode").SelectedIndex);
+            Assert.Equal(new[] { 1 }, TestData.Field<ListView>(restored, "listViewChannels").CheckedIndices.Cast<int>());
+            ListView harm = TestData.Field<ListView>(restored, "listViewHarm");
             Assert.Equal(11, harm.Items.Count);
             Assert.True(harm.Items[10].Checked);
             Assert.Equal(120, restored.GetGraphSettings().UserHarmonics.Single().Freq);
@@ -194,7 +189,7 @@ namespace ExpertTests
             NewArchive(out files);
             Form form;
             ViewSample view = Show(GroupPrototype(files, true), null, out form);
-            GraphPane pane = Field<ZedGraphControl>(view, "zg").MasterPane.PaneList.Single();
+            GraphPane pane = TestData.Field<ZedGraphControl>(view, "zg").MasterPane.PaneList.Single();
             Assert.True(view.TrendFlag);
             Assert.Equal(2, pane.CurveList.Count);
             Assert.Equal(Localization.Resources.ЧастотаГц, pane.XAxis.Title.Text);

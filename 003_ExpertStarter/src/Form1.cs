@@ -104,23 +104,16 @@ namespace ExpertStarter
             {
                 if (!File.Exists(Path.Combine(unit.FullName, "passport.xml"))) continue;
                 TreeNode unitNode = treeArchive.Nodes.Add(unit.FullName.Substring(data.FullName.Length).TrimStart('\\', '/'));
-                foreach (FileInfo file in unit.GetFiles("*.bin").Where(f => ReadableName(f.FullName) != null).OrderBy(f => SampleDate(f.FullName)))
+                foreach (var sample in unit.GetFiles("*.bin")
+                    .Select(f => new { File = f.FullName, Parts = Path.GetFileNameWithoutExtension(f.Name).Split('_') })
+                    .Where(x => x.Parts.Length == 7)
+                    .OrderBy(x => x.Parts[2] + x.Parts[1] + x.Parts[0] + x.Parts[3] + x.Parts[4] + x.Parts[5] + x.Parts[6]))
                 {
-                    unitNode.Nodes.Add(new TreeNode(ReadableName(file.FullName)) { Tag = file.FullName });
+                    string[] p = sample.Parts;
+                    string name = Localization.Resources.Выборка + " от " + p[0] + "." + p[1] + "." + p[2] + " " + p[3] + ":" + p[4] + ":" + p[5];
+                    unitNode.Nodes.Add(new TreeNode(name) { Tag = sample.File });
                 }
             }
-        }
-
-        private static string ReadableName(string file)
-        {
-            string[] p = Path.GetFileNameWithoutExtension(file).Split('_');
-            return p.Length == 7 ? Localization.Resources.Выборка + " от " + p[0] + "." + p[1] + "." + p[2] + " " + p[3] + ":" + p[4] + ":" + p[5] : null;
-        }
-
-        private static string SampleDate(string file)
-        {
-            string[] p = Path.GetFileNameWithoutExtension(file).Split('_');
-            return p[2] + p[1] + p[0] + p[3] + p[4] + p[5] + p[6];
         }
 
         private TreeNode SelectedUnitNode()
