@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ExpertMath;
 using ExpertStarter;
 using ExpertView;
 using Xunit;
@@ -115,6 +116,71 @@ namespace ExpertTests
             Assert.Contains(findings, l => l.StartsWith("Подшипник 1: ") && l.Contains("СКЗ виброскорости"));
             Assert.Contains("Оборотная частота 50 Гц: амплитуда виброускорения 9.998 м/с2", findings);
             Assert.Contains("Подшипник 1: возможен дисбаланс ротора", findings);
+        }
+
+        [Fact]
+        public void ClosingATab_RemovesTheTabUnderThePress_AndAFastViewsTemporaryUnit()
+        {
+            // The temporary unit and its sample, as ViewUtils.FastView_SelectAndCreateSampleFile
+            // makes them from a device file.
+            string unitPath = ViewUtils.GetUniqueTmpUnitName();
+            string sampleFile = ViewUtils.DBPath + unitPath + @"\" + CommonUtils.GetSampleFileNameWithoutExtensionFromSampleFileDt(DateTime.Now) + ".bin";
+            Directory.CreateDirectory(ViewUtils.DBPath + unitPath);
+            CommonUtils.saveSample(TestData.NewSample(50, 3000), sampleFile);
+            CommonUtils.savePassport_ToAbsPath(TestData.NewPassport(), ViewUtils.DBPath + unitPath);
+            SamplesPrototype fastView = Field<SamplesPrototype>("FastViewPrototype");
+            fastView.UpdateSampleModeParams(unitPath, sampleFile, "t01.dat", "");
+            Assert.True((bool)TestData.Call(form, "AddView", fastView, null, "fast view"));
+            Field<TreeView>("treeArchive").SelectedNode = UnitNode().Nodes[0];
+            Command("Просмотр");
+
+            TabControlEx tabs = Field<TabControlEx>("tabViews");
+            TestData.Mouse(tabs, "OnMouseDown", MouseButtons.Right, tabs.GetTabRect(0));
+            TestData.Mouse(tabs, "OnMouseUp", MouseButtons.Right, tabs.GetTabRect(0));
+            tabs.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Закрыть").PerformClick();
+
+            Assert.Equal("Выборка от 02.01.2026 03:04:05", tabs.TabPages.Cast<TabPage>().Single().Text);
+            Assert.False(Directory.Exists(ViewUtils.DBPath + unitPath));
+        }
+
+        [Fact]
+        public void SetupDialog_Accept_WritesSettingsCreatesDataAndPointsThePartsAtTheRoot()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "expert_" + Guid.NewGuid().ToString("N"));
+            string settings = Path.Combine(Application.StartupPath, "Settings.dat");
+            using (Form3 setup = new Form3())
+            {
+                setup.TextBoxAddress.Text = root;
+                setup.Accept();
+                Assert.Equal(DialogResult.OK, setup.DialogResult);
+            }
+
+            Assert.Equal(root, File.ReadAllLines(settings)[0]);
+            File.Delete(settings);
+            Assert.True(Directory.Exists(Path.Combine(root, "Data")));
+            Assert.Equal(root + "\\Data\\", ViewSample.DBPath);
+            Assert.Equal(root, ExpertSystem.Utils.Addr);
+        }
+
+        [Fact]
+        public void FrequencyList_ShowsTheRunningFrequencyAndTheBearingsFromTheLibrary()
+        {
+            Field<TreeView>("treeArchive").SelectedNode = UnitNode().Nodes[0];
+            Command("Просмотр");
+            ViewSample view = OnlyView();
+            ZedGraphControl zg = TestData.Field<ZedGraphControl>(view, "zg");
+            // ZedGraph builds its menu where the cursor stands: over the middle of the pane.
+            System.Drawing.RectangleF chart = Pane(view).Chart.Rect;
+            System.Drawing.Point middle = new System.Drawing.Point((int)(chart.X + chart.Width / 2), (int)(chart.Y + chart.Height / 2));
+            Cursor.Position = zg.PointToScreen(middle);
+            zg.ContextMenuStrip.Show(zg, middle);
+            zg.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Name == "show_freqs").PerformClick();
+            zg.ContextMenuStrip.Close();
+
+            Freqs freqs = Application.OpenForms.OfType<Freqs>().Single();
+            // 50 Hz, and the factors of bearing 6205 in the shipped bearings.xml times it.
+            Assert.Equal(new[] { "50", "271", "179", "118", "20" }, freqs.ListViewFreqs.Items.Cast<ListViewItem>().Take(5).Select(i => i.SubItems[1].Text));
+            freqs.Close();
         }
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using ExpertMath;
 using Xunit;
 
@@ -68,6 +70,22 @@ namespace ExpertTests
         public static T Field<T>(object obj, string name)
         {
             return (T)obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+        }
+
+        /// <summary>
+        /// A private or protected method of a form or control, as the program's own events call it.
+        /// </summary>
+        public static object Call(object obj, string name, params object[] args)
+        {
+            return obj.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obj, args);
+        }
+
+        /// <summary>
+        /// A mouse event of a control at the centre of a rectangle, as a user's press, move or release.
+        /// </summary>
+        public static void Mouse(Control control, string handler, MouseButtons button, Rectangle rect)
+        {
+            Call(control, handler, new MouseEventArgs(button, 1, rect.X + rect.Width / 2, rect.Y + rect.Height / 2, 0));
         }
     }
 }

@@ -59,11 +59,6 @@ namespace ExpertTests
             return view;
         }
 
-        private static void Call(object obj, string name, params object[] args)
-        {
-            obj.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obj, args);
-        }
-
         [Fact]
         public void LoadSamples_SingleSample_GivesChannelsCaptionAndRate()
         {
@@ -135,7 +130,7 @@ namespace ExpertTests
             Assert.Contains(pane.GraphObjList, o => o is LineObj);
 
             System.Drawing.PointF pt = pane.GeneralTransform(100, (pane.YAxis.Scale.Min + pane.YAxis.Scale.Max) / 2, CoordType.AxisXYScale);
-            Call(view, "zg_MouseClick", zg, new MouseEventArgs(MouseButtons.Left, 1, (int)pt.X, (int)pt.Y, 0));
+            TestData.Call(view, "zg_MouseClick", zg, new MouseEventArgs(MouseButtons.Left, 1, (int)pt.X, (int)pt.Y, 0));
 
             string spk = Path.Combine(root, "Data", "unit", "standart.spk");
             Assert.True(File.Exists(spk));
@@ -168,7 +163,7 @@ namespace ExpertTests
             Form form;
             ViewSample view = Show(SinglePrototype(files[0]), Settings(1, 1), out form);
             TestData.Field<NumericUpDown>(view, "numericUpDownHarmonics").Value = 120;
-            Call(view, "buttonAddHarmonics_Click", null, EventArgs.Empty);
+            TestData.Call(view, "buttonAddHarmonics_Click", null, EventArgs.Empty);
             ViewSampleSettings saved = view.GetGraphSettings();
             form.Close();
 
@@ -193,6 +188,28 @@ namespace ExpertTests
             Assert.True(view.TrendFlag);
             Assert.Equal(2, pane.CurveList.Count);
             Assert.Equal(Localization.Resources.ЧастотаГц, pane.XAxis.Title.Text);
+            form.Close();
+        }
+
+        [Fact]
+        public void TabControlEx_DraggingATabOntoItsNeighbour_TradesTheTwoPages()
+        {
+            Form form = new Form { Width = 600, Height = 300 };
+            TabControlEx tabs = new TabControlEx { Dock = DockStyle.Fill, IsTabsReorderAllowed = true };
+            TabPage[] pages = { new TabPage("page 0"), new TabPage("page 1"), new TabPage("page 2") };
+            tabs.TabPages.AddRange(pages);
+            form.Controls.Add(tabs);
+            form.Show();
+            int reordered = 0;
+            tabs.TabsReordered += () => reordered++;
+
+            TestData.Mouse(tabs, "OnMouseDown", MouseButtons.Left, tabs.GetTabRect(0));
+            TestData.Mouse(tabs, "OnMouseMove", MouseButtons.Left, tabs.GetTabRect(1));
+            TestData.Mouse(tabs, "OnMouseUp", MouseButtons.Left, tabs.GetTabRect(1));
+
+            Assert.Equal(new[] { pages[1], pages[0], pages[2] }, tabs.TabPages.Cast<TabPage>());
+            Assert.Same(pages[0], tabs.SelectedTab);
+            Assert.Equal(1, reordered);
             form.Close();
         }
 

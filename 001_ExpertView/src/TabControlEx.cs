@@ -199,9 +199,13 @@ namespace  ExpertView
         int indTabNew  = TabPages.IndexOf(tab);
 
         // The two pages trade indices, so the dragged tab ends up where the other one was. Both
-        // pages are in TabPages, since they came from it.
-        TabPages[indTabOrig]  = tab;
-        TabPages[indTabNew]   = draggedTab;
+        // pages are in TabPages, since they came from it. Each page is taken out and put back at
+        // the other's index: Mono's TabPages[i] = page does not replace the page at i (it drops
+        // one), while Remove and Insert work there and under .NET alike.
+        TabPages.Remove(draggedTab);
+        TabPages.Insert(indTabNew, draggedTab);
+        TabPages.Remove(tab);
+        TabPages.Insert(indTabOrig, tab);
 
         // Records the change so MouseUp raises TabsReordered once per drag instead of once per
         // swap.
