@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using ExpertMath;
 using ExpertStarter;
 using ExpertView;
 using Xunit;
@@ -17,10 +16,11 @@ namespace ExpertTests
     public class StarterTests : IDisposable
     {
         private readonly Form1 form;
+        private readonly string root;
 
         public StarterTests()
         {
-            string root = TestData.NewRoot();
+            root = TestData.NewRoot();
             TestData.NewUnit(root, "unit", new DateTime(2026, 1, 2, 3, 4, 5), new DateTime(2026, 2, 3, 4, 5, 6));
             File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Form1).Assembly.Location), "rules.txt"), Path.Combine(root, "rules.txt"));
             File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Form1).Assembly.Location), "bearings.xml"), Path.Combine(root, "bearings.xml"));
@@ -121,13 +121,10 @@ namespace ExpertTests
         [Fact]
         public void ClosingATab_RemovesTheTabUnderThePress_AndAFastViewsTemporaryUnit()
         {
-            // The temporary unit and its sample, as ViewUtils.FastView_SelectAndCreateSampleFile
-            // makes them from a device file.
+            // The temporary unit and its sample, where ViewUtils.FastView_SelectAndCreateSampleFile
+            // puts them: a unit named by the time, its sample named by the same time.
             string unitPath = ViewUtils.GetUniqueTmpUnitName();
-            string sampleFile = ViewUtils.DBPath + unitPath + @"\" + CommonUtils.GetSampleFileNameWithoutExtensionFromSampleFileDt(DateTime.Now) + ".bin";
-            Directory.CreateDirectory(ViewUtils.DBPath + unitPath);
-            CommonUtils.saveSample(TestData.NewSample(50, 3000), sampleFile);
-            CommonUtils.savePassport_ToAbsPath(TestData.NewPassport(), ViewUtils.DBPath + unitPath);
+            string sampleFile = TestData.NewUnit(root, unitPath, DateTime.Now)[0];
             SamplesPrototype fastView = Field<SamplesPrototype>("FastViewPrototype");
             fastView.UpdateSampleModeParams(unitPath, sampleFile, "t01.dat", "");
             Assert.True((bool)TestData.Call(form, "AddView", fastView, null, "fast view"));
