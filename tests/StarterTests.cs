@@ -128,16 +128,29 @@ namespace ExpertTests
             SamplesPrototype fastView = Field<SamplesPrototype>("FastViewPrototype");
             fastView.UpdateSampleModeParams(unitPath, sampleFile, "t01.dat", "");
             Assert.True((bool)TestData.Call(form, "AddView", fastView, null, "fast view"));
-            Field<TreeView>("treeArchive").SelectedNode = UnitNode().Nodes[0];
-            Command("Просмотр");
-
+            foreach (TreeNode sample in UnitNode().Nodes)
+            {
+                Field<TreeView>("treeArchive").SelectedNode = sample;
+                Command("Просмотр");
+            }
             TabControlEx tabs = Field<TabControlEx>("tabViews");
-            TestData.Mouse(tabs, "OnMouseDown", MouseButtons.Right, tabs.GetTabRect(0));
-            TestData.Mouse(tabs, "OnMouseUp", MouseButtons.Right, tabs.GetTabRect(0));
-            tabs.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Закрыть").PerformClick();
+            Action closeFirstTab = () =>
+            {
+                TestData.Mouse(tabs, "OnMouseDown", MouseButtons.Right, tabs.GetTabRect(0));
+                TestData.Mouse(tabs, "OnMouseUp", MouseButtons.Right, tabs.GetTabRect(0));
+                tabs.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Закрыть").PerformClick();
+                Application.DoEvents();
+            };
+            tabs.SelectedIndex = 1;
 
-            Assert.Equal("Выборка от 02.01.2026 03:04:05", tabs.TabPages.Cast<TabPage>().Single().Text);
+            closeFirstTab();
+            Assert.Equal(new[] { "Выборка от 02.01.2026 03:04:05", "Выборка от 03.02.2026 04:05:06" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
             Assert.False(Directory.Exists(ViewUtils.DBPath + unitPath));
+
+            // The shown tab, with another after it: that one is selected and shown.
+            closeFirstTab();
+            Assert.Equal("Выборка от 03.02.2026 04:05:06", tabs.SelectedTab.Text);
+            Assert.True(tabs.SelectedTab.Visible);
         }
 
         [Fact]

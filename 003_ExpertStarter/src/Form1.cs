@@ -202,6 +202,8 @@ namespace ExpertStarter
             TabPage page = tabViews.TabPages[index];
             SamplesProcessedData data = ((ViewSampleData)page.Tag).SamplesProcessedData;
             tabViews.TabPages.Remove(page);
+            // Mono leaves the page that moves into the selected index hidden; .NET already shows it.
+            tabViews.SelectedTab?.Show();
             page.Dispose();
             if (data.IsSampleFastView) ViewUtils.FastView_Cleanup(data.UnitPath, data.SampleFilePath);
         }
