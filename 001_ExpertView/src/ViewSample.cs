@@ -176,7 +176,8 @@ namespace ExpertView
             RegistryKey rk1 = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(sk1.ToString(), true);
             rk1.DeleteSubKey("Control", false);
             RegistryKey rk2 = rk1.OpenSubKey("InprocServer32", true);
-            rk1.DeleteSubKey("CodeBase", false);
+            rk2.DeleteValue("CodeBase", false);
+            rk2.Close();
             rk1.Close();
         }
 

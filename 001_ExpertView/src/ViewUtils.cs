@@ -290,9 +290,10 @@ namespace ExpertView
 					// Read t01.dat
 					byte[] tmp = new byte[4];
 					FileStream f = new FileStream(ofd.FileName, FileMode.Open);
+					// A file shorter than the 4-byte header and 25000 samples fails like any other
+					// read error, rather than being padded with -257 values past its end.
+					if (f.Length < 4 + 25000 * 2) { f.Close(); throw new EndOfStreamException(ofd.FileName); }
 					for (int i = 0; i < 4; i++) tmp[i] = (byte)f.ReadByte();
-					// ReadByte returns -1 at end of file, so a short file produces -1 + -1*256 =
-					// -257 values rather than an exception.
 					for (int i = 0; i < 25000; i++) channel.v_value[i] = (short)(f.ReadByte() + f.ReadByte() * 256);
 					f.Close();
 
@@ -347,13 +348,13 @@ namespace ExpertView
 
 
 		/// <summary>
-		/// The name is built from hour, minute and second with no padding, so different times can
-		/// collide (1:23:4 and 12:3:4 both give "1234"), and calls within the same second repeat.
+		/// The name is built from hour, minute, second and millisecond, each padded, so different
+		/// times give different names (1:23:04 and 12:03:04 no longer both give "1234").
 		/// </summary>
 		private static string GetUniqueTmpUnitName(out DateTime nameAsDt)
 		{
 			nameAsDt = DateTime.Now;
-			return "tmp_unit_" + nameAsDt.Hour + nameAsDt.Minute + nameAsDt.Second;
+			return "tmp_unit_" + nameAsDt.ToString("HHmmssfff", System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		public static string GetUniqueTmpUnitName()
@@ -371,6 +372,7 @@ namespace ExpertView
             // Замечание: при смене стоимости DPI, при активном рабочем окне программы
             // показания не меняются, необходимо перезапустить программу (динамическое контроллирование невозможно).
             dpiX = g.DpiX;  // Горизонталь
+            g.Dispose();
             return (int)dpiX;
         }
 
