@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.IO;
+using System.Globalization;
 using Microsoft.JScript.Vsa;
 using Microsoft.JScript;
 
@@ -34,7 +35,7 @@ namespace ExpertMath
             {
                 string[] param = Regex.Split(func, "_");
                 string type = param[0];
-                double volt = System.Convert.ToDouble(param[1].Replace('.', ','));
+                double volt = System.Convert.ToDouble(param[1].Replace(',', '.'), CultureInfo.InvariantCulture);
                 string volt_type = param[2];
                 int harm_num = System.Convert.ToInt16(param[3]);
                 string harm_type = param[4];
@@ -47,7 +48,7 @@ namespace ExpertMath
                     // placeholder is still computed.
                     if (param.Length > 7)
                     {
-                        lib.add_harm_num = System.Convert.ToDouble(param[7].Replace('.', ','));
+                        lib.add_harm_num = System.Convert.ToDouble(param[7].Replace(',', '.'), CultureInfo.InvariantCulture);
                         lib.add_harm_type = param[8];
                     }
                     else
@@ -57,7 +58,10 @@ namespace ExpertMath
                     }
                 }
                 catch
-                { };
+                {
+                    lib.add_harm_num = 0;
+                    lib.add_harm_type = "";
+                };
 
                 double new_value = lib.calc(type, volt, volt_type, harm_num, harm_type, phase, otp);
                 // At most three decimals, e.g. 12.34567 gives "12.346". The comma becomes a point
@@ -107,6 +111,10 @@ namespace ExpertMath
             {
                 res = q.StackTrace;
                 return false;
+            }
+            finally
+            {
+                ve.Close();
             };
         }
     }

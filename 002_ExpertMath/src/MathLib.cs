@@ -174,9 +174,8 @@ namespace ExpertMath
             int count = Math.Min(s.Length, temp.Length);
             for (int k = 0; k < count; k++)
             {
-                double magnitude = Math.Sqrt((temp[k].x * temp[k].x) + (temp[k].y * temp[k].y));
-                double source = a[k];
-                s[k] = Math.Sqrt((magnitude * magnitude) + (source * source));
+                // The inverse transform is the analytic signal, whose real part is already a[k].
+                s[k] = Math.Sqrt((temp[k].x * temp[k].x) + (temp[k].y * temp[k].y));
             }
         }
 
@@ -197,7 +196,7 @@ namespace ExpertMath
                 for (int j = 0; j < amp.Length; j++)
                 {
                     amp[j] = 10.0 * Math.Log10(Math.Sqrt((spectrum[j].x * spectrum[j].x) + (spectrum[j].y * spectrum[j].y)) / ((double) amp.Length));
-                    phase[j] = (Math.Atan(spectrum[j].y / spectrum[j].x) * 180.0) / 3.1415926535897931;
+                    phase[j] = (Math.Atan2(spectrum[j].y, spectrum[j].x) * 180.0) / 3.1415926535897931;
                 }
             }
             else
@@ -205,7 +204,7 @@ namespace ExpertMath
                 for (int i = 0; i < amp.Length; i++)
                 {
                     amp[i] = Math.Sqrt((spectrum[i].x * spectrum[i].x) + (spectrum[i].y * spectrum[i].y)) / ((double) amp.Length);
-                    phase[i] = (Math.Atan(spectrum[i].y / spectrum[i].x) * 180.0) / 3.1415926535897931;
+                    phase[i] = (Math.Atan2(spectrum[i].y, spectrum[i].x) * 180.0) / 3.1415926535897931;
                 }
             }
             amp[0] = 0.0;
@@ -261,7 +260,7 @@ namespace ExpertMath
                     int channelNumber = 0;
                     foreach (Channel channel in sample.channel)
                     {
-                        if (channel.v_value != null)
+                        if ((channel.v_value != null) && (channel.v_value.Length > 0))
                         {
                             param[index].freq = 25000.0;
                             param[index].bear = channelNumber + 1;
@@ -269,7 +268,7 @@ namespace ExpertMath
                             this.normalize(ref accel[index], ref channel.v_value);
                             index++;
                         }
-                        if (channel.h_value != null)
+                        if ((channel.h_value != null) && (channel.h_value.Length > 0))
                         {
                             param[index].freq = 25000.0;
                             param[index].bear = channelNumber + 1;
@@ -277,7 +276,7 @@ namespace ExpertMath
                             this.normalize(ref accel[index], ref channel.h_value);
                             index++;
                         }
-                        if (channel.a_value != null)
+                        if ((channel.a_value != null) && (channel.a_value.Length > 0))
                         {
                             param[index].freq = 25000.0;
                             param[index].bear = channelNumber + 1;
@@ -504,6 +503,14 @@ namespace ExpertMath
             int from = (int) ((freq - percent) / step);
             int to = (int) ((freq + percent) / step);
             double max = 0.0;
+            if (from < 0)
+            {
+                from = 0;
+            }
+            if (to > accel.Length)
+            {
+                to = accel.Length;
+            }
             for (int i = from; i < to; i++)
             {
                 if (accel[i] > max)
@@ -580,6 +587,10 @@ namespace ExpertMath
             int from = (int) (f_start / step);
             int to = (int) (f_stop / step);
             double sum = 0.0;
+            if (to > accel.Length)
+            {
+                to = accel.Length;
+            }
             try
             {
                 for (int i = from; i < to; i++)
@@ -670,7 +681,7 @@ namespace ExpertMath
                 }
                 int from = (int) (lower / step);
                 int to = (int) (upper / step);
-                double rms = (accel[from] + accel[to]) / 2.0;
+                double rms = ((accel[from] * accel[from]) + (accel[to] * accel[to])) / 2.0;
                 for (int i = from + 1; i < (to - 1); i++)
                 {
                     rms += accel[i] * accel[i];
@@ -694,7 +705,7 @@ namespace ExpertMath
                 to = from;
                 from = swap;
             }
-            double sum = (accel[from] + accel[to]) / 2.0;
+            double sum = ((accel[from] * accel[from]) + (accel[to] * accel[to])) / 2.0;
             for (int i = from + 1; i < (to - 1); i++)
             {
                 sum += accel[i] * accel[i];
@@ -829,6 +840,10 @@ namespace ExpertMath
             double step = adc_freq / ((double) (accel.Length * 2));
             int from = (int) (((freq * harm_num) - 4.0) / step);
             int to = (int) (((freq * harm_num) + 5.0) / step);
+            if (from < 0)
+            {
+                from = 0;
+            }
             double peak = accel[from];
             double noise = 0.0;
             int peakIndex = 0;

@@ -1,4 +1,4 @@
-// Stand-in for Microsoft.JScript (VsaEngine.CreateEngine, Eval.JScriptEvaluate) as Diagnose.cs
+// Stand-in for Microsoft.JScript (VsaEngine.CreateEngine and Close, Eval.JScriptEvaluate) as Diagnose.cs
 // calls it; the script is run by Jint.
 using Jint;
 using Jint.Native;
@@ -13,6 +13,11 @@ namespace Microsoft.JScript.Vsa
         public static VsaEngine CreateEngine()
         {
             return new VsaEngine();
+        }
+
+        public void Close()
+        {
+            Engine.Dispose();
         }
     }
 }
