@@ -32,8 +32,8 @@ namespace ExpertStarter
 
             System.IO.StreamReader sr;
 
-            // Any failure here, including a missing or unreadable file, falls through to writing
-            // defaults.
+            // Any failure here, including a missing, unreadable or empty file, falls through to
+            // writing defaults.
             try
             {
                 sr = new System.IO.StreamReader(System.Windows.Forms.Application.StartupPath + "\\Settings.dat");
@@ -41,6 +41,7 @@ namespace ExpertStarter
                 ExpertView.ViewSample.Addr = Globe.Address;
                 ExpertSystem.Utils.Addr = Globe.Address;
                 sr.Close();
+                if (string.IsNullOrEmpty(Globe.Address)) throw new System.IO.EndOfStreamException();
             }
             catch
             {
