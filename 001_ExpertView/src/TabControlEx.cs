@@ -137,7 +137,7 @@ namespace  ExpertView
       {
         // Direction is measured from the press point, not from the last move. Zero movement counts
         // as "to right".
-        bool toLeft = (position.X < mouseDownPoint.X) ? true : false;
+        bool toLeft = position.X < mouseDownPoint.X;
 
         Rectangle tab_rect;
         int       min_width;

@@ -50,8 +50,8 @@ namespace ExpertView
 
         public List<GraphObjList> StandartSpectrum;
         private bool IsUsingCustomStandartSpectrum;
-        private int StandartSpuctrumDrawnForSignal;
-        private int StandartSpuctrumDrawnForUnit;
+        private int StandartSpectrumDrawnForSignal;
+        private int StandartSpectrumDrawnForUnit;
         private string Point;
         private MathLib.Direction Direction;
         private int SamplingFreq;
@@ -124,9 +124,9 @@ namespace ExpertView
 
             // Widens the harmonic column in proportion to the font DPI. Example: 124 px at 120 DPI
             // gives 124 * 120 / 96 + 2 = 157.
-            if (ViewUtils.SystemFontDpi > 96)
+            if (ViewUtils.SystemFontDpi > ViewUtils.DefaultFontDpi)
             {
-                listViewHarm.Columns[0].Width = (int)(listViewHarm.Columns[0].Width * (double)ViewUtils.SystemFontDpi / 96) + 2;
+                listViewHarm.Columns[0].Width = (int)(listViewHarm.Columns[0].Width * (double)ViewUtils.SystemFontDpi / ViewUtils.DefaultFontDpi) + 2;
                 numericUpDownHarmonics.Margin = new Padding(4, 6, 4, 3);
             }
 
@@ -253,8 +253,8 @@ namespace ExpertView
 
                 // -1 matches no combo index, so the first mode-5 redraw always builds the
                 // generated spectrum.
-                StandartSpuctrumDrawnForSignal = -1;
-                StandartSpuctrumDrawnForUnit = -1;
+                StandartSpectrumDrawnForSignal = -1;
+                StandartSpectrumDrawnForUnit = -1;
             }
 
 
@@ -432,8 +432,8 @@ namespace ExpertView
             // Records which signal and unit the levels were converted for, and DrawGraph rebuilds
             // the generated spectrum when either changes. A detector change alone does not cause a
             // rebuild.
-            StandartSpuctrumDrawnForSignal = comboBoxSignal.SelectedIndex;
-            StandartSpuctrumDrawnForUnit = comboBoxUnit.SelectedIndex;
+            StandartSpectrumDrawnForSignal = comboBoxSignal.SelectedIndex;
+            StandartSpectrumDrawnForUnit = comboBoxUnit.SelectedIndex;
             return list;
         }
 
@@ -738,7 +738,7 @@ namespace ExpertView
             // each edge is rounded up.
             comboBoxFrom.Items.Clear();
             double f = 22;
-            double fs = (double)SamplingFreq;
+            double fs = SamplingFreq;
             do
             {
                 comboBoxFrom.Items.Add(Math.Ceiling(f).ToString());
@@ -759,11 +759,9 @@ namespace ExpertView
             if (listViewChannels.CheckedIndices.Count > 0)
             {
                 GraphPane pane = new GraphPane();
-                string dim, value;
-                // Despite the local names, dim receives the quantity name and value the unit here,
-                // so the label still reads "quantity, unit".
-                GetYAxisName(out dim, out value);
-                string unit = dim + ", " + value;
+                string dim, quantity;
+                GetYAxisName(out quantity, out dim);
+                string unit = quantity + ", " + dim;
 
                 foreach (int i in listViewChannels.CheckedIndices)
                 {
@@ -824,15 +822,15 @@ namespace ExpertView
 
         private void DrawGraph()
         {
-            double logHarm1;
+            double fo;
 
             MasterPane master = zg.MasterPane;
             master.PaneList.Clear();
             DataForExport.Clear();
 
-            string dim, value;
-            GetYAxisName(out value, out dim);
-            string unit = value + ", " + dim;
+            string dim, quantity;
+            GetYAxisName(out quantity, out dim);
+            string unit = quantity + ", " + dim;
 
             foreach (int i in listViewChannels.CheckedIndices)
             {
@@ -866,13 +864,13 @@ namespace ExpertView
                 }
                 // The running frequency is always searched on the acceleration spectrum, whichever
                 // signal is shown.
-                logHarm1 = MathLib.findHarmonicF(ref SampleData.channels[i].sp, 1, SamplingFreq, Passport.F / 60.0, Passport.RF, Passport.CF);
+                fo = MathLib.findHarmonicF(ref SampleData.channels[i].sp, 1, SamplingFreq, Passport.F / 60.0, Passport.RF, Passport.CF);
                 double rms;
                 switch (comboBoxMode.SelectedIndex)
                 {
                     case 0:
                         rms = CommonUtils.FindRMS_BySelectedRange(acceleration, spectrum, SamplingFreq, Passport.RMS_F_From, Passport.RMS_F_To);
-                        DrawData(pane, ref acceleration, SamplingFreq, unit, getTitle(channelName, dim, rms, logHarm1, 0,
+                        DrawData(pane, ref acceleration, SamplingFreq, unit, getTitle(channelName, dim, rms, fo, 0,
                           Passport.RMS_F_From, Passport.RMS_F_To, comboBoxDetector.SelectedIndex), channelName, false);
                         break;
                     case 1:
@@ -880,7 +878,7 @@ namespace ExpertView
                         // The generated reference spectrum is rebuilt only in mode 5, only when no
                         // custom one is in use, and only when signal or unit differ from the last
                         // build. The -1 markers set in View force the first build.
-                        if ((comboBoxMode.SelectedIndex == 5) && !IsUsingCustomStandartSpectrum && ((StandartSpuctrumDrawnForSignal != comboBoxSignal.SelectedIndex) || (StandartSpuctrumDrawnForUnit != comboBoxUnit.SelectedIndex)))
+                        if ((comboBoxMode.SelectedIndex == 5) && !IsUsingCustomStandartSpectrum && ((StandartSpectrumDrawnForSignal != comboBoxSignal.SelectedIndex) || (StandartSpectrumDrawnForUnit != comboBoxUnit.SelectedIndex)))
                         {
                             StandartSpectrum = makeStandart();
                             IsUsingCustomStandartSpectrum = false;
@@ -889,7 +887,7 @@ namespace ExpertView
                         if (checkBoxLogY.Checked) dim = Properties.Resources.ДБ;
                         rms = CommonUtils.FindRMS_BySelectedRange(acceleration, spectrum, SamplingFreq, Passport.RMS_F_From, Passport.RMS_F_To);
 
-                        DrawSpectrum(pane, ref spectrum, SamplingFreq, unit, getTitle(channelName, dim, rms, logHarm1, 0,
+                        DrawSpectrum(pane, ref spectrum, SamplingFreq, unit, getTitle(channelName, dim, rms, fo, 0,
                             Passport.RMS_F_From, Passport.RMS_F_To, comboBoxDetector.SelectedIndex), channelName, 0d, 0d, false);
                         break;
                     case 2:
@@ -924,7 +922,7 @@ namespace ExpertView
                             ex = (y1max - y1min) * 100.0 / (y1max + y1min);
 
                             DrawSpectrum(pane, ref re, SamplingFreq, unit, getTitle(channelName, dim, rmsp,
-                                logHarm1, ex, (int)from, (int)to, comboBoxDetector.SelectedIndex), channelName, 0d, 0d, false);
+                                fo, ex, (int)from, (int)to, comboBoxDetector.SelectedIndex), channelName, 0d, 0d, false);
                         }
                         break;
                     case 3: // Mощность в полосах
@@ -945,11 +943,11 @@ namespace ExpertView
                                     break;
                             }
                             MathLib.powerPeriods(ref re, ref spectrum, SamplingFreq, par);
-                            DrawSpectrum(pane, ref re, SamplingFreq, unit, getTitle(channelName, dim, -1, logHarm1, 0, 0, 0, 0), channelName, 0d, 0d, false);
+                            DrawSpectrum(pane, ref re, SamplingFreq, unit, getTitle(channelName, dim, -1, fo, 0, 0, 0, 0), channelName, 0d, 0d, false);
                         }
                         break;
                     case 4: // Фаза
-                        DrawSpectrum(pane, ref phase, SamplingFreq, unit, getTitle(channelName, dim, -1, logHarm1, 0, 0, 0, 0), channelName, 0d, 0d, false);
+                        DrawSpectrum(pane, ref phase, SamplingFreq, unit, getTitle(channelName, dim, -1, fo, 0, 0, 0, 0), channelName, 0d, 0d, false);
                         break;
                 }
                 master.Add(pane);
@@ -1027,9 +1025,9 @@ namespace ExpertView
         /// them as "quantity, unit", and GetDimension relies on that comma to pull the unit for
         /// cursor readouts.
         /// </summary>
-        private void GetYAxisName(out string value, out string dim)
+        private void GetYAxisName(out string quantity, out string dim)
         {
-            value = null;
+            quantity = null;
             dim = null;
             switch (comboBoxSignal.SelectedIndex)
             {
@@ -1046,7 +1044,7 @@ namespace ExpertView
                             dim = Properties.Resources.ДБ;
                             break;
                     }
-                    value = Properties.Resources.Виброускорение;
+                    quantity = Properties.Resources.Виброускорение;
                     break;
                 case 1:
                     switch (comboBoxUnit.SelectedIndex)
@@ -1061,7 +1059,7 @@ namespace ExpertView
                             dim = Properties.Resources.ДБ;
                             break;
                     }
-                    value = Properties.Resources.Виброскорость;
+                    quantity = Properties.Resources.Виброскорость;
                     break;
                 case 2:
                     switch (comboBoxUnit.SelectedIndex)
@@ -1076,7 +1074,7 @@ namespace ExpertView
                             dim = Properties.Resources.ДБ;
                             break;
                     }
-                    value = Properties.Resources.Виброперемещение;
+                    quantity = Properties.Resources.Виброперемещение;
                     break;
             }
         }
@@ -1084,7 +1082,7 @@ namespace ExpertView
         private void GetYAxisCoeffs(out double unitDiv, out double detectorDiv, out bool decibelUsing)
         {
             detectorDiv = 0;
-            unitDiv = 1.0 / 1; 
+            unitDiv = 1;
             decibelUsing = false;
             // Detector factors divide a peak amplitude: RMS √2, peak 1, peak-peak 0.5 (which
             // doubles it).
@@ -1334,16 +1332,16 @@ namespace ExpertView
             double fo;
             int index;
             double freq, freqStep;
-            int type;
-            double maxClochk;
-            double clochk = 0;
-            bool prev = false;
+            int chIdx;
+            double maxFreq;
+            double percent = 0;
+            bool needFiltered = false;
             foreach (GraphPane pane in zg.MasterPane.PaneList)
             {
                 freqStep = 0;
                 // pane.Tag indexes both foForChannels and SampleData.channels.
-                type = (int)pane.Tag;
-                fo = foForChannels[type];
+                chIdx = (int)pane.Tag;
+                fo = foForChannels[chIdx];
 
                 if (harm.Type != null)
                 {
@@ -1353,9 +1351,9 @@ namespace ExpertView
                     }
                     else
                     {
-                        index = CommonUtils.GetPassportBearingIndex_ByPointName(Passport, SampleData.channels[type].point);
+                        index = CommonUtils.GetPassportBearingIndex_ByPointName(Passport, SampleData.channels[chIdx].point);
 
-                        freqStep = MathLib.getFreq(BearingLib, Passport, harm.Type, index, 1, fo, ref clochk, ref prev);
+                        freqStep = MathLib.getFreq(BearingLib, Passport, harm.Type, index, 1, fo, ref percent, ref needFiltered);
 
                         // A bearing frequency of 0 skips this pane.
                         if (freqStep == 0)
@@ -1379,11 +1377,11 @@ namespace ExpertView
                 // Markers stop at 100 multiples of the step or at the sampling frequency,
                 // whichever is lower. Example: with a 25 Hz step and fs = 25600, 25600 / 25 = 1024
                 // > 100, so the limit becomes 2500 and markers run 25, 50, ... 2475.
-                maxClochk = SamplingFreq;
+                maxFreq = SamplingFreq;
 
-                if (maxClochk / freqStep > 100) maxClochk = freqStep * 100;
+                if (maxFreq / freqStep > 100) maxFreq = freqStep * 100;
 
-                while (freq < maxClochk)
+                while (freq < maxFreq)
                 {
                     if (freq < 0) break;
 
@@ -1755,18 +1753,18 @@ namespace ExpertView
                 else
                     GetGraphValuesUnderIndex(pane, targetPointIndex, out x, out y, out targetPointIndex);
 
-                if ((y) > pane.YAxis.Scale.Max) (y) = pane.YAxis.Scale.Max;
-                if ((y) < pane.YAxis.Scale.Min) (y) = pane.YAxis.Scale.Min;
+                if (y > pane.YAxis.Scale.Max) y = pane.YAxis.Scale.Max;
+                if (y < pane.YAxis.Scale.Min) y = pane.YAxis.Scale.Min;
 
-                line = new LineObj(pane.XAxis.Scale.Min, (y), pane.XAxis.Scale.Max, (y));
+                line = new LineObj(pane.XAxis.Scale.Min, y, pane.XAxis.Scale.Max, y);
                 line.Line.Style = DashStyle.Solid;
                 line.Line.Color = Color.Red;
                 pane.GraphObjList.Add(line);
 
-                if (((x)) > pane.XAxis.Scale.Max) (x) = pane.XAxis.Scale.Max;
-                if ((x) < pane.XAxis.Scale.Min) (x) = pane.XAxis.Scale.Min;
+                if (x > pane.XAxis.Scale.Max) x = pane.XAxis.Scale.Max;
+                if (x < pane.XAxis.Scale.Min) x = pane.XAxis.Scale.Min;
 
-                line = new LineObj((x), pane.YAxis.Scale.Min, (x), pane.YAxis.Scale.Max);
+                line = new LineObj(x, pane.YAxis.Scale.Min, x, pane.YAxis.Scale.Max);
                 line.Line.Style = DashStyle.Solid;
                 line.Line.Color = Color.Red;
                 pane.GraphObjList.Add(line);
@@ -1787,12 +1785,12 @@ namespace ExpertView
                         for (int i = targetPointIndex - 4; i < targetPointIndex + 5; i++)
                         {
                             if ((i < (targetPointIndex - 1)) || (i > (targetPointIndex + 1)))
-                                e2 = e2 + ((PointPairBase)pane.CurveList[0].Points[i]).Y / (2 * 3);
+                                e2 = e2 + pane.CurveList[0].Points[i].Y / (2 * 3);
                         }
                         // Both levels are in dB relative to 1e-6, and depth = 100 * (e1 - e2) /
                         // (e1 + e2). Example: a peak of 0.01 gives 80 dB and a neighbour mean of
                         // 0.001 gives 60 dB, so the depth is 100 * 20 / 140 = 14.29%.
-                        e1 = 20 * Math.Log10(((PointPairBase)pane.CurveList[0].Points[targetPointIndex]).Y / 0.000001);
+                        e1 = 20 * Math.Log10(pane.CurveList[0].Points[targetPointIndex].Y / 0.000001);
                         e2 = 20 * Math.Log10(e2 / 0.000001);
 
                         f2s = ((100 * (e1 - e2) / (e1 + e2)).ToString("0.00")) + "%";
@@ -1813,7 +1811,7 @@ namespace ExpertView
 
             // Half the spacing of the first two points is the matching tolerance, which assumes
             // evenly spaced X values. Example: points at 0, 0.5 and 1.0 Hz give rep = 0.25.
-            double rep = Math.Abs(((PointPairBase)pane.CurveList[0].Points[1]).X - ((PointPairBase)pane.CurveList[0].Points[0]).X) * 0.5;
+            double rep = Math.Abs(pane.CurveList[0].Points[1].X - pane.CurveList[0].Points[0].X) * 0.5;
 
             mousePt.X -= 2; // Смещаем границы влево для обнаружения точки, точно совпадающей с курсором, в правом случае
             pane.ReverseTransform(mousePt, out x_left, out y);
@@ -1842,7 +1840,7 @@ namespace ExpertView
             {
                 // Only the first match for each bound is kept. The loop stops at the first point
                 // matching x_right, so points beyond the window are never scanned.
-                if (Math.Abs(((PointPairBase)pane.CurveList[0].Points[i]).X - x_left) <= rep)
+                if (Math.Abs(pane.CurveList[0].Points[i].X - x_left) <= rep)
                 {
                     if (leftIdx == -1)
                     {
@@ -1850,7 +1848,7 @@ namespace ExpertView
                     }
                 }
 
-                if (Math.Abs(((PointPairBase)pane.CurveList[0].Points[i]).X - x_right) <= rep)
+                if (Math.Abs(pane.CurveList[0].Points[i].X - x_right) <= rep)
                 {
                     if (rightIdx == -1)
                     {
@@ -1864,8 +1862,8 @@ namespace ExpertView
             // returned.
             if (leftIdx > rightIdx) // На этом графике нет ни одной точки x, для которой выполняется x_left <= x <= x_right
             {
-                x = ((PointPairBase)pane.CurveList[0].Points[targetPointIndex]).X;
-                y = ((PointPairBase)pane.CurveList[0].Points[targetPointIndex]).Y;
+                x = pane.CurveList[0].Points[targetPointIndex].X;
+                y = pane.CurveList[0].Points[targetPointIndex].Y;
                 return;
             }
 
@@ -1892,9 +1890,9 @@ namespace ExpertView
             {
                 for (int i = leftIdx; i <= rightIdx; i++)
                 {
-                    if (((PointPairBase)pane.CurveList[0].Points[i]).Y > max_value)
+                    if (pane.CurveList[0].Points[i].Y > max_value)
                     {
-                        max_value = ((PointPairBase)pane.CurveList[0].Points[i]).Y;
+                        max_value = pane.CurveList[0].Points[i].Y;
                         targetPointIndex = i;
                     }
                 }
@@ -1903,16 +1901,16 @@ namespace ExpertView
             {
                 for (int i = leftIdx; i <= rightIdx; i++)
                 {
-                    if (((PointPairBase)pane.CurveList[0].Points[i]).Y < max_value)
+                    if (pane.CurveList[0].Points[i].Y < max_value)
                     {
-                        max_value = ((PointPairBase)pane.CurveList[0].Points[i]).Y;
+                        max_value = pane.CurveList[0].Points[i].Y;
                         targetPointIndex = i;
                     }
                 }
             }
 
-            x = ((PointPairBase)pane.CurveList[0].Points[targetPointIndex]).X;
-            y = ((PointPairBase)pane.CurveList[0].Points[targetPointIndex]).Y;
+            x = pane.CurveList[0].Points[targetPointIndex].X;
+            y = pane.CurveList[0].Points[targetPointIndex].Y;
         }
 
 
@@ -1924,8 +1922,8 @@ namespace ExpertView
             if (rawTargetPointIndex < 0) rawTargetPointIndex = 0;
             else if (rawTargetPointIndex >= pane.CurveList[0].Points.Count) rawTargetPointIndex = pane.CurveList[0].Points.Count - 1;
 
-            x = ((PointPairBase)pane.CurveList[0].Points[rawTargetPointIndex]).X;
-            y = ((PointPairBase)pane.CurveList[0].Points[rawTargetPointIndex]).Y;
+            x = pane.CurveList[0].Points[rawTargetPointIndex].X;
+            y = pane.CurveList[0].Points[rawTargetPointIndex].Y;
             targetPointIndex = rawTargetPointIndex;
         }
 
@@ -1988,13 +1986,13 @@ namespace ExpertView
         {
             if (sender is ToolStripMenuItem)
             {
-                Point mousePt = (Point)((sender as ToolStripMenuItem).Tag as System.Drawing.Point?);
+                Point mousePt = (Point)((ToolStripMenuItem)sender).Tag;
                 GraphPane pane = zg.MasterPane.FindChartRect(mousePt);
                 if (pane != null)
                 {
                     double x, y;
-                    int tagetPointIndex;
-                    GetGraphValuesUnderCursor_New(pane, mousePt, out x, out y, out tagetPointIndex);
+                    int targetPointIndex;
+                    GetGraphValuesUnderCursor_New(pane, mousePt, out x, out y, out targetPointIndex);
 
                     // The harmonic is placed at the point the cursor snaps to, not at the raw
                     // click position.
@@ -2070,20 +2068,20 @@ namespace ExpertView
 
                 Point mousePt;
                 GraphPane pane;
-                mousePt = (Point)((sender as ToolStripMenuItem).Tag as Point?);
+                mousePt = (Point)((ToolStripMenuItem)sender).Tag;
                 pane = zg.MasterPane.FindChartRect(mousePt);
                 if (pane != null)
                 {
-                    int type = (int)pane.Tag;
+                    int chIdx = (int)pane.Tag;
                     try
                     {
-                        freqs[0] = MathLib.findHarmonicF(ref SampleData.channels[type].sp, 1, SamplingFreq, Passport.F / 60.0, Passport.RF, Passport.CF);
+                        freqs[0] = MathLib.findHarmonicF(ref SampleData.channels[chIdx].sp, 1, SamplingFreq, Passport.F / 60.0, Passport.RF, Passport.CF);
                     }
                     catch { }
                     Bearing bear = null;
                     try
                     {
-                        bear = CommonUtils.GetPassportBearing_ByPointName(Passport, SampleData.channels[type].point);
+                        bear = CommonUtils.GetPassportBearing_ByPointName(Passport, SampleData.channels[chIdx].point);
                         if (bear.mark != "")
                         {
                             // Every library entry with a matching name overwrites the slots, so
@@ -2114,7 +2112,7 @@ namespace ExpertView
                         freqs[6] = temp * freqs[0];
                     }
                     catch { }
-                    var form = new Freqs(freqs, Path.GetFileName(UnitPath), SampleData.channels[type].point + ", " + MathLib.DirectionToString(SampleData.channels[type].direction, true));
+                    var form = new Freqs(freqs, Path.GetFileName(UnitPath), SampleData.channels[chIdx].point + ", " + MathLib.DirectionToString(SampleData.channels[chIdx].direction, true));
                     form.Show();
                 }
             }
@@ -2147,7 +2145,7 @@ namespace ExpertView
                     }
                     // Steps the last user harmonic by 0.5 Hz and ignores results below 0. Setting
                     // numericUpDownHarmonics.Value also raises its ValueChanged handler.
-                    double newval = AllHarmonics.Last().Freq + ((e.KeyCode == (Keys.Oemplus) || e.KeyCode == (Keys.Add)) ? 0.5 : -0.5);
+                    double newval = AllHarmonics.Last().Freq + ((e.KeyCode == Keys.Oemplus || e.KeyCode == Keys.Add) ? 0.5 : -0.5);
 
                     if (newval >= 0)
                     {
@@ -2182,14 +2180,14 @@ namespace ExpertView
             if (pane != null)
             {
                 double x = 0, rightX = 0, y = 0;
-                int type = (int)pane.Tag;
+                int chIdx = (int)pane.Tag;
                 pane.ReverseTransform(pt, out x, out y);
 
                 // The clicked Y becomes the level of the band whose X span strictly contains the
                 // click. x and rightX then move to that band's edges so the two risers can be
                 // found. A click on a band edge or outside every band changes no band, but the
                 // file is still saved and the spectrum marked custom.
-                foreach (LineObj curve in StandartSpectrum[type])
+                foreach (LineObj curve in StandartSpectrum[chIdx])
                 {
                     if ((curve.Location.X < x) && (curve.Location.X2 > x))
                     {
@@ -2200,7 +2198,7 @@ namespace ExpertView
                     }
                 }
 
-                foreach (LineObj curve in StandartSpectrum[type])
+                foreach (LineObj curve in StandartSpectrum[chIdx])
                 {
                     // Rebuilds the left riser from the previous band's level (its Y) to the new
                     // level. Add and Remove change the list being enumerated, so the break must
@@ -2211,13 +2209,13 @@ namespace ExpertView
                         l.Line.Style = DashStyle.Solid;
                         l.Line.Width = 2;
                         l.Line.Color = Color.Red;
-                        StandartSpectrum[type].Add(l);
-                        StandartSpectrum[type].Remove(curve);
+                        StandartSpectrum[chIdx].Add(l);
+                        StandartSpectrum[chIdx].Remove(curve);
                         break;
                     }
                 }
 
-                foreach (LineObj curve in StandartSpectrum[type])
+                foreach (LineObj curve in StandartSpectrum[chIdx])
                 {
                     if ((curve.Location.X == rightX) && (curve.Location.X2 == rightX))
                     {
@@ -2227,8 +2225,8 @@ namespace ExpertView
                         l.Line.Style = DashStyle.Solid;
                         l.Line.Width = 2;
                         l.Line.Color = Color.Red;
-                        StandartSpectrum[type].Add(l);
-                        StandartSpectrum[type].Remove(curve);
+                        StandartSpectrum[chIdx].Add(l);
+                        StandartSpectrum[chIdx].Remove(curve);
                         break;
                     }
                 }

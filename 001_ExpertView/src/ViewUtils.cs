@@ -126,7 +126,7 @@ namespace ExpertView
 				result.PSp = new double[samplesPrototype.SampleFilePathes.Length][];
 
 				MathLib.CalculatedSampleData calculatedSample;
-				double[] getFreq = new double[samplesPrototype.SampleFilePathes.Length];
+				double[] freqs = new double[samplesPrototype.SampleFilePathes.Length];
 				int indByFile = 0;
 				foreach (string filename in samplesPrototype.SampleFilePathes)
 				{
@@ -161,7 +161,7 @@ namespace ExpertView
 
 							// A file without a matching channel keeps frequency 0, which the check
 							// below treats as failure.
-							getFreq[indByFile] = calculatedSample.channels[indChnls].freq;
+							freqs[indByFile] = calculatedSample.channels[indChnls].freq;
 							break;
 						}
 						indChnls++;
@@ -201,11 +201,11 @@ namespace ExpertView
 				// example, 2000, 2000, 4000 fails. Comparing every pair is quadratic, which is
 				// fine for small groups.
 				bool flagFreqs = false;
-				for (int i = 0; i < getFreq.Length; i++)
+				for (int i = 0; i < freqs.Length; i++)
 				{
-					for (int j = 0; j < getFreq.Length; j++)
+					for (int j = 0; j < freqs.Length; j++)
 					{
-						if ((getFreq[i] == 0) || (getFreq[i] != getFreq[j]))
+						if ((freqs[i] == 0) || (freqs[i] != freqs[j]))
 						{ 
 							flagFreqs = true;
 							break;
