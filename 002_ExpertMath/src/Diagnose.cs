@@ -34,13 +34,13 @@ namespace ExpertMath
             try
             {
                 string[] param = Regex.Split(func, "_");
-                string type = param[0];
-                double volt = System.Convert.ToDouble(param[1].Replace(',', '.'), CultureInfo.InvariantCulture);
-                string volt_type = param[2];
-                int harm_num = System.Convert.ToInt16(param[3]);
-                string harm_type = param[4];
-                int phase = System.Convert.ToInt16(param[5]);
-                string otp = param[6];
+                string trans_type = param[0];
+                double harm_num = System.Convert.ToDouble(param[1].Replace(',', '.'), CultureInfo.InvariantCulture);
+                string harm_type = param[2];
+                int bear_num = System.Convert.ToInt16(param[3]);
+                string pos = param[4];
+                int unit_num = System.Convert.ToInt16(param[5]);
+                string sig_type = param[6];
                 //выделяем введённую гармонику
                 try 
                 {
@@ -63,7 +63,7 @@ namespace ExpertMath
                     lib.add_harm_type = "";
                 };
 
-                double new_value = lib.calc(type, volt, volt_type, harm_num, harm_type, phase, otp);
+                double new_value = lib.calc(trans_type, harm_num, harm_type, bear_num, pos, unit_num, sig_type);
                 // At most three decimals, e.g. 12.34567 gives "12.346". The comma becomes a point
                 // so the value reads as one JScript number literal.
                 string res = string.Format("{0:0.###}", new_value);
@@ -107,9 +107,9 @@ namespace ExpertMath
                 res = res.Replace(',', '\n');
                 return true;
             }
-            catch (Exception q)
+            catch (Exception ex)
             {
-                res = q.StackTrace;
+                res = ex.StackTrace;
                 return false;
             }
             finally

@@ -107,13 +107,13 @@ namespace ExpertMath
             }
         }
 
-        public bool saveStandart(string name, List<GraphObjList> temp)
+        public bool saveStandart(string name, List<GraphObjList> standart)
         {
             try
             {
                 using (Stream stream = new FileStream(name, FileMode.Create))
                 {
-                    new BinaryFormatter().Serialize(stream, temp);
+                    new BinaryFormatter().Serialize(stream, standart);
                 }
                 return true;
             }
@@ -125,8 +125,8 @@ namespace ExpertMath
 
         public double hpf(double x)
         {
-            double result = ((x - this.xm1) + 0.997 * this.ym1) * 1.0;
-            this.xm1 = x * 1.0;
+            double result = (x - this.xm1) + 0.997 * this.ym1;
+            this.xm1 = x;
             this.ym1 = result;
             return result;
         }
@@ -137,7 +137,7 @@ namespace ExpertMath
             accel = new double[length];
             for (int i = 0; i < length; i++)
             {
-                accel[i] = ((double) value[i]) / 300.0;
+                accel[i] = value[i] / 300.0;
             }
         }
 
@@ -195,16 +195,16 @@ namespace ExpertMath
             {
                 for (int j = 0; j < amp.Length; j++)
                 {
-                    amp[j] = 10.0 * Math.Log10(Math.Sqrt((spectrum[j].x * spectrum[j].x) + (spectrum[j].y * spectrum[j].y)) / ((double) amp.Length));
-                    phase[j] = (Math.Atan2(spectrum[j].y, spectrum[j].x) * 180.0) / 3.1415926535897931;
+                    amp[j] = 10.0 * Math.Log10(Math.Sqrt((spectrum[j].x * spectrum[j].x) + (spectrum[j].y * spectrum[j].y)) / amp.Length);
+                    phase[j] = (Math.Atan2(spectrum[j].y, spectrum[j].x) * 180.0) / Math.PI;
                 }
             }
             else
             {
                 for (int i = 0; i < amp.Length; i++)
                 {
-                    amp[i] = Math.Sqrt((spectrum[i].x * spectrum[i].x) + (spectrum[i].y * spectrum[i].y)) / ((double) amp.Length);
-                    phase[i] = (Math.Atan2(spectrum[i].y, spectrum[i].x) * 180.0) / 3.1415926535897931;
+                    amp[i] = Math.Sqrt((spectrum[i].x * spectrum[i].x) + (spectrum[i].y * spectrum[i].y)) / amp.Length;
+                    phase[i] = (Math.Atan2(spectrum[i].y, spectrum[i].x) * 180.0) / Math.PI;
                 }
             }
             amp[0] = 0.0;
@@ -294,7 +294,7 @@ namespace ExpertMath
                         {
                             mean += accel[index][j];
                         }
-                        mean /= (double) length;
+                        mean /= length;
                         for (int j = 0; j < length; j++)
                         {
                             accel[index][j] -= mean;
@@ -308,7 +308,7 @@ namespace ExpertMath
                         {
                             mean += Math.Abs(accel[index][j]);
                         }
-                        mean /= (double) length;
+                        mean /= length;
                         for (int j = 1; j < length; j++)
                         {
                             double value = Math.Abs(accel[index][j]);
@@ -446,13 +446,13 @@ namespace ExpertMath
             return max;
         }
 
-        public double findHarmonicA(ref double[] accel, double harm_num, double adc_freq, double freq, double percent, double present)
+        public double findHarmonicA(ref double[] accel, double harm_num, double adc_freq, double freq, double percent, double threshold_percent)
         {
-            double step = adc_freq / ((double) (accel.Length * 2));
+            double step = adc_freq / (accel.Length * 2);
             int from = (int) (((freq * harm_num) - percent) / step);
             int to = (int) (((freq * harm_num) + percent) / step);
             double max = 0.0;
-            double threshold = this.findHarmonicMax(ref accel) * present / 100.0;
+            double threshold = this.findHarmonicMax(ref accel) * threshold_percent / 100.0;
             if (from < 0)
             {
                 from = 0;
@@ -471,9 +471,9 @@ namespace ExpertMath
             return max;
         }
 
-        public static double findHarmonicF(ref double[] accel, double harm_num, double adc_freq, double freq, double percent, double present)
+        public static double findHarmonicF(ref double[] accel, double harm_num, double adc_freq, double freq, double percent, double threshold_percent)
         {
-            double step = adc_freq / ((double) (accel.Length * 2));
+            double step = adc_freq / (accel.Length * 2);
             int from = (int) (((freq * harm_num) - percent) / step);
             int to = (int) (((freq * harm_num) + percent) / step);
             double max = 0.0;
@@ -499,7 +499,7 @@ namespace ExpertMath
 
         public double findHarmonicC(ref double[] accel, double adc_freq, double freq, double percent)
         {
-            double step = adc_freq / ((double) (accel.Length * 2));
+            double step = adc_freq / (accel.Length * 2);
             int from = (int) ((freq - percent) / step);
             int to = (int) ((freq + percent) / step);
             double max = 0.0;
@@ -521,13 +521,13 @@ namespace ExpertMath
             return max;
         }
 
-        private double findHarmonicP(ref double[] accel, ref double[] phase, double harm_num, double adc_freq, double freq, double percent, double present)
+        private double findHarmonicP(ref double[] accel, ref double[] phase, double harm_num, double adc_freq, double freq, double percent, double threshold_percent)
         {
-            double step = adc_freq / ((double) (accel.Length * 2));
+            double step = adc_freq / (accel.Length * 2);
             int from = (int) (((freq * harm_num) - percent) / step);
             int to = (int) (((freq * harm_num) + percent) / step);
             double max = 0.0;
-            double threshold = this.findHarmonicMax(ref accel) * present / 100.0;
+            double threshold = this.findHarmonicMax(ref accel) * threshold_percent / 100.0;
             double result = 0.0;
             if (from < 0)
             {
@@ -555,7 +555,7 @@ namespace ExpertMath
             {
                 sum += accel[i] * accel[i];
             }
-            return Math.Sqrt(sum / ((double) accel.Length));
+            return Math.Sqrt(sum / accel.Length);
         }
 
         public double findExcess(ref double[] accel)
@@ -567,23 +567,23 @@ namespace ExpertMath
             {
                 mean += accel[i];
             }
-            mean /= (double) accel.Length;
+            mean /= accel.Length;
             for (int i = 0; i < accel.Length; i++)
             {
                 deviation += (accel[i] - mean) * (accel[i] - mean);
             }
-            deviation /= (double) (accel.Length - 1);
+            deviation /= accel.Length - 1;
             deviation = Math.Pow(deviation, 0.5);
             for (int j = 0; j < accel.Length; j++)
             {
                 sum4 += Math.Pow(accel[j] - mean, 4.0);
             }
-            return ((sum4 / (((double) accel.Length) * Math.Pow(deviation, 4.0))) - 3.0);
+            return ((sum4 / (accel.Length * Math.Pow(deviation, 4.0))) - 3.0);
         }
 
         public static double findRMSPeriod(ref double[] accel, double freq, double f_start, double f_stop)
         {
-            double step = freq / ((double) (accel.Length * 2));
+            double step = freq / (accel.Length * 2);
             int from = (int) (f_start / step);
             int to = (int) (f_stop / step);
             double sum = 0.0;
@@ -601,7 +601,7 @@ namespace ExpertMath
             catch
             {
             }
-            return Math.Sqrt(sum / ((double) (to - from)));
+            return Math.Sqrt(sum / (to - from));
         }
 
         public static void bpf(ref double[] y, ref double[] x, double freq, double f_start, double f_stop, int numTaps)
@@ -619,16 +619,16 @@ namespace ExpertMath
             {
                 halfTaps++;
             }
-            double lowOmega = lowCut * 3.1415926535897931;
-            double highOmega = highCut * 3.1415926535897931;
-            double center = (((numTaps - 1) * 1.0) / 2.0) * 1.0;
+            double lowOmega = lowCut * Math.PI;
+            double highOmega = highCut * Math.PI;
+            double center = (numTaps - 1) / 2.0;
             int first = 0;
             int last = numTaps - 1;
             for (int i = 0; i < halfTaps; i++)
             {
                 double offset = i - center;
                 double d = Math.Sin(offset * highOmega) - Math.Sin(offset * lowOmega);
-                taps[first + i] = taps[last - i] = d / (offset * 3.1415926535897931);
+                taps[first + i] = taps[last - i] = d / (offset * Math.PI);
             }
             int middle = (numTaps - 1) / 2;
             double windowCenter = 0.0;
@@ -648,7 +648,7 @@ namespace ExpertMath
             for (int j = 0; j < windowCount; j++)
             {
                 double ratio = j / windowCenter;
-                double angle = 3.1415926535897931 * ratio;
+                double angle = Math.PI * ratio;
                 double weight = 0.54 - (0.46 * Math.Cos(angle));
                 taps[left] *= weight;
                 taps[right] *= weight;
@@ -670,7 +670,7 @@ namespace ExpertMath
         public static void powerPeriods(ref double[] periods, ref double[] accel, double adc_freq, double period)
         {
             double upper = 22.0;
-            double step = adc_freq / ((double) (accel.Length * 2));
+            double step = adc_freq / (accel.Length * 2);
             while (true)
             {
                 double lower = upper;
@@ -686,7 +686,7 @@ namespace ExpertMath
                 {
                     rms += accel[i] * accel[i];
                 }
-                rms = Math.Sqrt(rms / ((double) ((to - from) - 2)));
+                rms = Math.Sqrt(rms / ((to - from) - 2));
                 for (int j = from; j < to; j++)
                 {
                     periods[j] = rms;
@@ -696,7 +696,7 @@ namespace ExpertMath
 
         private double findMP(ref double[] accel, double harm_num, double adc_freq, double freq)
         {
-            double step = adc_freq / ((double) (accel.Length * 2));
+            double step = adc_freq / (accel.Length * 2);
             int from = (int) ((freq * harm_num) / step);
             int to = (int) ((this.add_freq * this.add_harm_num) / step);
             if (from > to)
@@ -710,7 +710,7 @@ namespace ExpertMath
             {
                 sum += accel[i] * accel[i];
             }
-            return Math.Sqrt(sum / ((double) ((to - from) - 2)));
+            return Math.Sqrt(sum / ((to - from) - 2));
         }
 
         private double findB(ref double[] accel, double harm_num, double adc_freq, double freq, double percent, bool left, bool right)
@@ -744,11 +744,11 @@ namespace ExpertMath
 
         private void findPeriods(double freq, double adc_freq, out double start, out double end)
         {
-            double ratio = Math.Pow(2.0, 0.3333333333333333);
+            double ratio = Math.Pow(2.0, 1.0 / 3.0);
             if (freq < 22.0)
             {
                 start = 22.0;
-                end = Math.Ceiling((double) (start * ratio));
+                end = Math.Ceiling(start * ratio);
             }
             else
             {
@@ -788,7 +788,7 @@ namespace ExpertMath
                 fft(ref spectrum, ref filtered, ref phases, false);
                 double rms = findRMSPeriod(ref spectrum, adc_freq, start, end) * 2.0;
                 double amplitude = this.findHarmonicA(ref spectrum, harm_num, adc_freq, freq, percent, this.passport.CF);
-                double ratio = (1.0 - Math.Abs((double) ((amplitude - rms) / (amplitude + rms)))) * 100.0;
+                double ratio = (1.0 - Math.Abs((amplitude - rms) / (amplitude + rms))) * 100.0;
                 if (ratio > 100.0)
                 {
                     return 100.0;
@@ -837,7 +837,7 @@ namespace ExpertMath
 
         public double findEnvelope(ref double[] accel, double harm_num, double adc_freq, double freq)
         {
-            double step = adc_freq / ((double) (accel.Length * 2));
+            double step = adc_freq / (accel.Length * 2);
             int from = (int) (((freq * harm_num) - 4.0) / step);
             int to = (int) (((freq * harm_num) + 5.0) / step);
             if (from < 0)
@@ -1121,7 +1121,7 @@ namespace ExpertMath
             {
                 return this.findRMS(ref accel);
             }
-            double FO = findHarmonicF(ref sp, 1.0, adcFreq, (((double) this.passport.F) / 60.0), this.passport.RF, this.passport.CF);
+            double FO = findHarmonicF(ref sp, 1.0, adcFreq, this.passport.F / 60.0, this.passport.RF, this.passport.CF);
             bool need_filtered = false;
             bool add_filtered = false;
             double percent = 0.0;
