@@ -21,12 +21,12 @@ namespace ExpertStarter
         {
             // A window already titled this way means another copy is running; that copy is
             // surfaced and this process exits.
-            int CroWin = FindWindow(null, "ТИК-Эксперт");
-            if (CroWin > 0)
+            int hWnd = FindWindow(null, "ТИК-Эксперт");
+            if (hWnd > 0)
             {
-                SetForegroundWindow(CroWin);
+                SetForegroundWindow(hWnd);
                 // 9 is SW_RESTORE, so a minimized window comes back at its previous size.
-                ShowWindow(CroWin, 9);
+                ShowWindow(hWnd, 9);
                 return;
             }
 
@@ -61,7 +61,6 @@ namespace ExpertStarter
                 Globe.Address = System.Windows.Forms.Application.StartupPath;
                 ExpertView.ViewSample.Addr = Globe.Address;
                 ExpertSystem.Utils.Addr = Globe.Address;
-                s.Close();
             }
 
             System.IO.DirectoryInfo d=new System.IO.DirectoryInfo(Globe.Address+"\\Data");
